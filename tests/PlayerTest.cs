@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using CinemaServer;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty world: fresh folders, the scripts' static state reset, the
+/// server stand-in on a free port, and the Example started against it.
+/// </summary>
+public abstract class PlayerTest : IDisposable
+{
+    // The scripts' static fields as they stand before any script has run.
+    static readonly Dictionary<FieldInfo, object> scriptStatics = typeof(CusURL).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+    protected readonly string folder = Directory.CreateTempSubdirectory("cinema").FullName;
+    protected readonly string storage;
+    readonly Server server;
+    readonly StringWriter output = new StringWriter();
+
+    protected PlayerTest()
+    {
+        storage = Directory.CreateDirectory(Path.Combine(folder, "sdcard")).FullName;
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+        Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", storage);
+        ConsolePlayer.Reset();
+        foreach (var field in scriptStatics) field.Key.SetValue(null, field.Value);
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        server = new Server(port, Path.Combine(AppContext.BaseDirectory, "data"));
+        Console.SetOut(TextWriter.Synchronized(output));
+        Program.Start(new[] { "http://127.0.0.1:" + port + "/" });
+        ConsolePlayer.Frame();
+    }
+
+    /// <summary>Runs the console commands and returns what was printed meanwhile.</summary>
+    protected string Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            ConsolePlayer.Execute(command);
+            ConsolePlayer.Frame();
+        }
+        string printed = output.ToString();
+        output.GetStringBuilder().Clear();
+        return printed;
+    }
+
+    protected static T Find<T>(string name)
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        ConsolePlayer.Reset();
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Directory.Delete(folder, true);
+    }
+}
