@@ -52,9 +52,25 @@ public static partial class Scenes
         return tip;
     }
 
+    /// <summary>A button that hides one panel and shows another.</summary>
+    static Button Switch(string name, GameObject from, GameObject to)
+    {
+        return Btn(name, from, () =>
+        {
+            from.SetActive(false);
+            to.SetActive(true);
+        });
+    }
+
     public static void LogIn()
     {
         Obj("Main Camera", null, typeof(Camera));
+        CheckUpdate checker = Add<CheckUpdate>("UpdateChecker", null);
+        checker.TipWindow = Hidden(Obj("UpdateTip", checker.gameObject));
+        Label("UpdateText", checker.TipWindow, "发现新版本，是否更新？");
+        Btn("GoUpdateBtn", checker.TipWindow, checker.GoUpdate);
+        Btn("CancelBtn", checker.TipWindow, checker.Cancle);
+
         GameObject canvas = Obj("Canvas", null);
         GameObject panel = Obj("LogInPanel", canvas);
         LogIn_LogIn login = panel.AddComponent<LogIn_LogIn>();
@@ -66,6 +82,33 @@ public static partial class Scenes
         login.logText = Tip(panel);
         login.loadingObject = Hidden(Obj("Loading", panel, typeof(Image)));
         Btn("LogInBtn", panel, login.LogIn);
+
+        LogIn_Register register = Add<LogIn_Register>("RegisterPanel", canvas);
+        GameObject registerPanel = Hidden(register.gameObject);
+        register.userNameInput = Add<InputField>("UserName", registerPanel);
+        register.passwordInput = Add<InputField>("Password", registerPanel);
+        register.nickNamInput = Add<InputField>("NickName", registerPanel);
+        register.checkInput = Add<InputField>("CheckCode", registerPanel);
+        register.logText = Tip(registerPanel);
+        register.waitText = Label("WaitText", Hidden(Obj("WaitBox", registerPanel)));
+        register.loadingObject = Hidden(Obj("Loading", registerPanel, typeof(Image)));
+        Btn("GetCodeBtn", registerPanel, register.GetCheckCode);
+        Btn("RegisterBtn", registerPanel, register.RegisterUser);
+        register.backBtn = Switch("BackBtn", registerPanel, panel);
+        Switch("ToRegisterBtn", panel, registerPanel);
+
+        LogIn_Forget forget = Add<LogIn_Forget>("ForgetPanel", canvas);
+        GameObject forgetPanel = Hidden(forget.gameObject);
+        forget.userNameInput = Add<InputField>("UserName", forgetPanel);
+        forget.passwordInput = Add<InputField>("Password", forgetPanel);
+        forget.checkInput = Add<InputField>("CheckCode", forgetPanel);
+        forget.logText = Tip(forgetPanel);
+        forget.waitText = Label("WaitText", Hidden(Obj("WaitBox", forgetPanel)));
+        forget.loadingObject = Hidden(Obj("Loading", forgetPanel, typeof(Image)));
+        Btn("GetCodeBtn", forgetPanel, forget.GetCheckCode);
+        Btn("ChangeBtn", forgetPanel, forget.ChangePassword);
+        forget.backBtn = Switch("BackBtn", forgetPanel, panel);
+        Switch("ToForgetBtn", panel, forgetPanel);
     }
 
     public static void LoadScene()

@@ -22,8 +22,9 @@ public abstract class PlayerTest : IDisposable
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
         .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
     protected readonly string folder = Directory.CreateTempSubdirectory("cinema").FullName;
-    protected readonly string storage;
+    protected readonly string storage, serverData;
     readonly Server server;
+    readonly string address;
     readonly StringWriter output = new StringWriter();
 
     protected PlayerTest()
@@ -31,15 +32,29 @@ public abstract class PlayerTest : IDisposable
         storage = Directory.CreateDirectory(Path.Combine(folder, "sdcard")).FullName;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
         Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", storage);
-        ConsolePlayer.Reset();
-        foreach (var field in scriptStatics) field.Key.SetValue(null, field.Value);
+        serverData = Path.Combine(folder, "server");
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
+        {
+            string copy = Path.Combine(serverData, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "data"), file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        server = new Server(port, Path.Combine(AppContext.BaseDirectory, "data"));
+        server = new Server(port, serverData);
+        address = "http://127.0.0.1:" + port + "/";
         Console.SetOut(TextWriter.Synchronized(output));
-        Program.Start(new[] { "http://127.0.0.1:" + port + "/" });
+        Start();
+    }
+
+    /// <summary>Starts the program anew in an empty world; PlayerPrefs and files stay.</summary>
+    protected void Start()
+    {
+        ConsolePlayer.Reset();
+        foreach (var field in scriptStatics) field.Key.SetValue(null, field.Value);
+        Program.Start(new[] { address });
         ConsolePlayer.Frame();
     }
 
