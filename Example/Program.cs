@@ -18,6 +18,7 @@ public static class Program
         CusURL._URLPre = args.Length > 0 ? args[0] : "http://127.0.0.1:8080/";
         ConsolePlayer.AddScene("LogIn", Scenes.LogIn);
         ConsolePlayer.AddScene("LoadScene", Scenes.LoadScene);
+        ConsolePlayer.AddScene("Cinema", Scenes.Cinema);
         Application.LoadLevel("LogIn");
     }
 }

@@ -41,6 +41,15 @@ public static partial class Scenes
         return button;
     }
 
+    /// <summary>A button whose ButtonLoadScene leaves for the scene directly.</summary>
+    static ButtonLoadScene SceneBtn(string name, GameObject parent, string scene)
+    {
+        ButtonLoadScene load = Add<ButtonLoadScene>(name, parent);
+        load.SceneName = scene;
+        load.gameObject.AddComponent<Button>().onClick.AddListener(load.OnClick);
+        return load;
+    }
+
     /// <summary>A hidden tip text with its tick and cross.</summary>
     static Text Tip(GameObject parent)
     {
@@ -126,5 +135,28 @@ public static partial class Scenes
         Hidden(ctrl.continueLabel.gameObject);
         ctrl.movieShow = Add<RawImage>("Picture", canvas);
         ctrl.sceneTexes = new Texture[] { new Texture2D(2, 2) { name = "LogIn" }, new Texture2D(2, 2) { name = "Cinema" } };
+    }
+
+    public static void Cinema()
+    {
+        UIClick gaze = Add<UIClick>("FirstPerson", null);
+        GyroCtrl head = Add<GyroCtrl>("Head", gaze.gameObject);
+        gaze.CardboardMain = head.gameObject;
+        Obj("Main Camera", head.gameObject, typeof(Camera));
+        Obj("CardboardPointer", head.gameObject, typeof(Image));
+
+        InputController input = Add<InputController>("InputController", null);
+        input.mainGyro = head;
+        input.light1 = Obj("Light", null);
+        input.phyPoint = Add<MeshRenderer>("PhyPoint", head.gameObject);
+        input.mubu = Obj("mubu", null).transform;
+        input.mubu.localPosition = new Vector3(0, 2, 20);
+        input.mubu.localScale = new Vector3(16, 9, 0.1f);
+        GameObject ui = input.m_goClickUI = Obj("ClickUI", null);
+        input.lockTipText = Label("LockTip", ui, "视角锁定切换");
+        input.lockTipText.color = Color.clear;
+
+        SceneBtn("LogOutBtn", ui, "LogIn");
+        SceneBtn("QuitBtn", ui, "quit");
     }
 }

@@ -122,7 +122,7 @@ namespace UnityEngine
                 {
                     switch (c)
                     {
-                        case Text t when t.enabled: Console.WriteLine(path + ": " + t.text); break;
+                        case Text t when t.enabled && t.color.a > 0: Console.WriteLine(path + ": " + t.text); break;
                         case InputField f: Console.WriteLine(path + " [field] " + f.text); break;
                         case Toggle t: Console.WriteLine(path + " [toggle] " + (t.isOn ? "on" : "off")); break;
                         case Slider s: Console.WriteLine(path + " [slider] " + s.value.ToString("0.###") + " of " + s.maxValue); break;

@@ -71,6 +71,12 @@ public abstract class PlayerTest : IDisposable
         return printed;
     }
 
+    protected static void Enter(string scene)
+    {
+        Application.LoadLevel(scene);
+        ConsolePlayer.Frame();
+    }
+
     protected static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
