@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -37,7 +38,7 @@ public static partial class Scenes
     static Button Btn(string name, GameObject parent, UnityAction onClick)
     {
         Button button = Add<Button>(name, parent);
-        button.onClick.AddListener(onClick);
+        if (onClick != null) button.onClick.AddListener(onClick);
         return button;
     }
 
@@ -48,6 +49,46 @@ public static partial class Scenes
         load.SceneName = scene;
         load.gameObject.AddComponent<Button>().onClick.AddListener(load.OnClick);
         return load;
+    }
+
+    /// <summary>A button that gaze can click: on layer 8 with a collider and TDClickUIButton.</summary>
+    static Button GazeBtn(string name, GameObject parent, Vector3 position, UnityAction onClick)
+    {
+        Button button = Btn(name, parent, onClick);
+        button.gameObject.layer = 8;
+        button.transform.localPosition = position;
+        button.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 1, 0.2f);
+        button.gameObject.AddComponent<TDClickUIButton>();
+        return button;
+    }
+
+    /// <summary>Five list slots in a row: a name, the path under a gaze button that plays it, a picture.</summary>
+    static (Text[], Text[], RawImage[]) Slots(GameObject list, float y, MyPlayerCtrl player, PlayMovie mode)
+    {
+        var names = new Text[5];
+        var paths = new Text[5];
+        var pictures = new RawImage[5];
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject slot = Obj("Slot" + i, list);
+            names[i] = Label("Name", slot);
+            Button open = GazeBtn("Open", slot, new Vector3(2.5f * i - 5, y, 10), null);
+            PlayMovie play = open.gameObject.AddComponent<PlayMovie>();
+            open.onClick.AddListener(play.playMovie);
+            play.m_pcMyPlayerCtrl = player;
+            play.m_is3D = mode.m_is3D;
+            play.m_pcVideoPath = paths[i] = Label("Path", play.gameObject);
+            pictures[i] = Add<RawImage>("Picture", slot);
+        }
+        return (names, paths, pictures);
+    }
+
+    /// <summary>Calls the action when the pointer lets go of the control (the end of a drag).</summary>
+    static void OnRelease(Component control, UnityAction action)
+    {
+        var entry = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+        entry.callback.AddListener(data => action());
+        control.gameObject.AddComponent<EventTrigger>().triggers.Add(entry);
     }
 
     /// <summary>A hidden tip text with its tick and cross.</summary>
@@ -155,6 +196,44 @@ public static partial class Scenes
         GameObject ui = input.m_goClickUI = Obj("ClickUI", null);
         input.lockTipText = Label("LockTip", ui, "视角锁定切换");
         input.lockTipText.color = Color.clear;
+
+        MyPlayerCtrl player = Add<MyPlayerCtrl>("Player", ui);
+        player.m_pcMediaPlayerCtrl = input.mubu.gameObject.AddComponent<MediaPlayerCtrl>();
+        GameObject controls = player.m_PlayerRoot = Obj("PlayerRoot", player.gameObject);
+        player.volumnSlider = Add<Slider>("VolumeSlider", controls);
+        OnRelease(player.volumnSlider, player.SetCurretnVolume);
+        player.playProgress = Add<Slider>("ProgressSlider", controls);
+        OnRelease(player.playProgress, player.SeekToPosition);
+        player.progressLabel = Label("TimeLabel", controls);
+        player.movieLoading = Hidden(Obj("MovieLoading", controls, typeof(Image)));
+        PlayMovie mode = Add<PlayMovie>("Mode", controls);
+        mode.m_is3D = Label("ModeLabel", mode.gameObject, "2D");
+        int x = 0;
+        Button Control(string name, UnityAction onClick) => GazeBtn(name, controls, new Vector3(2.2f * x++ - 10, -6, 10), onClick);
+        player.playBtn = Control("PlayBtn", player.Play).gameObject;
+        player.pauseBtn = Hidden(Control("PauseBtn", player.Pause).gameObject);
+        Control("StopBtn", player.Stop);
+        Control("Back30Btn", () => player.GoFast(false));
+        Control("Forward30Btn", () => player.GoFast(true));
+        Control("VolDownBtn", () => player.AddVolume(false));
+        Control("VolUpBtn", () => player.AddVolume(true)).GetComponent<TDClickUIButton>().clickOnce = false;
+        Control("PlayTestBtn", player.playTest);
+        player.d3dBtn = Control("To3DBtn", null).gameObject;
+        player.d2dBtn = Hidden(Control("To2DBtn", null).gameObject);
+        foreach (GameObject modeBtn in new[] { player.d3dBtn, player.d2dBtn })
+            modeBtn.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                player.SetIs3D();
+                mode.set23D();
+                player.d3dBtn.SetActive(!player.d3dBtn.activeSelf);
+                player.d2dBtn.SetActive(!player.d2dBtn.activeSelf);
+            });
+
+        VideoPage local = Add<VideoPage>("LocalList", ui);
+        local.m_pcVideoFiles = local.gameObject.AddComponent<VideoFiles>();
+        (local.m_listVideoName, local.m_listVideoPath, local.m_listVideoMeshRender) = Slots(local.gameObject, -2, player, mode);
+        local.pageUpBtn = Btn("PageUpBtn", local.gameObject, local.goBack).gameObject;
+        local.pageDownBtn = Btn("PageDownBtn", local.gameObject, local.goForward).gameObject;
 
         SceneBtn("LogOutBtn", ui, "LogIn");
         SceneBtn("QuitBtn", ui, "quit");

@@ -55,6 +55,7 @@ namespace UnityEngine
                 while ((line = input.ReadLine()) != null) lines.Add(line);
                 lines.CompleteAdding();
             }) { IsBackground = true }.Start();
+            Wait(0.1);
             while (!Engine.quit && !lines.IsCompleted)
             {
                 if (lines.TryTake(out string line)) Execute(line);
@@ -87,6 +88,7 @@ namespace UnityEngine
                         break;
                     case "slide" when target != null && target.GetComponent<Slider>() != null:
                         target.GetComponent<Slider>().value = Number(words[2]);
+                        target.GetComponent<EventTrigger>()?.OnPointerUp(new PointerEventData(EventSystem.current));
                         break;
                     case "click" when target != null:
                         var tap = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
@@ -129,7 +131,7 @@ namespace UnityEngine
                         case Image i when i.enabled: Console.WriteLine(path + " [image" + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + "]"); break;
                         case RawImage r when r.enabled && r.texture != null: Console.WriteLine(path + " [picture " + r.texture.name + " " + r.texture.width + "x" + r.texture.height + "]"); break;
                         case Button b: Console.WriteLine(path + " [button" + (b.interactable ? "" : ", not interactable") + (b.highlighted ? ", highlighted" : "") + "]"); break;
-                        case MediaPlayerCtrl m: Console.WriteLine(path + " [video " + m.GetCurrentState() + (m.IsDark ? ", dark" : "") + "]"); break;
+                        case MediaPlayerCtrl m: Console.WriteLine(path + " [video " + m.GetCurrentState() + (m.IsDark ? ", dark" : "") + (m.Is3D ? ", 3D" : "") + "]"); break;
                     }
                 }
             }

@@ -125,6 +125,7 @@ public class MediaPlayerCtrl : MonoBehaviour
     public int GetDuration() => duration;
     public MEDIAPLAYER_STATE GetCurrentState() => state;
     public bool IsDark => dark;
+    public bool Is3D => is3D;
 
     public void SetDark(bool value) => dark = value;
 

@@ -88,6 +88,7 @@ namespace UnityEngine.EventSystems
         public void OnPointerEnter(PointerEventData data) => Fire(EventTriggerType.PointerEnter, data);
         public void OnPointerExit(PointerEventData data) => Fire(EventTriggerType.PointerExit, data);
         public void OnPointerClick(PointerEventData data) => Fire(EventTriggerType.PointerClick, data);
+        public void OnPointerUp(PointerEventData data) => Fire(EventTriggerType.PointerUp, data);
     }
 }
 

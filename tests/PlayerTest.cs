@@ -71,6 +71,19 @@ public abstract class PlayerTest : IDisposable
         return printed;
     }
 
+    /// <summary>An MP4 header in the phone's storage whose mvhd box holds the duration.</summary>
+    protected string Video(string name, int milliseconds)
+    {
+        var box = new byte[116];
+        foreach (var (at, value) in new[] { (0, 116), (8, 108), (28, 1000), (32, milliseconds) })
+            for (int i = 0; i < 4; i++) box[at + i] = (byte)(value >> 24 - 8 * i);
+        "moov"u8.CopyTo(box.AsSpan(4));
+        "mvhd"u8.CopyTo(box.AsSpan(12));
+        string path = Path.Combine(storage, name);
+        File.WriteAllBytes(path, box);
+        return path;
+    }
+
     protected static void Enter(string scene)
     {
         Application.LoadLevel(scene);
