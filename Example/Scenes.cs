@@ -235,6 +235,11 @@ public static partial class Scenes
         local.pageUpBtn = Btn("PageUpBtn", local.gameObject, local.goBack).gameObject;
         local.pageDownBtn = Btn("PageDownBtn", local.gameObject, local.goForward).gameObject;
 
+        WebVideoPage web = Add<WebVideoPage>("WebList", ui);
+        (web.m_listVideoName, web.m_listVideoPath, web.m_listVideoMeshRender) = Slots(web.gameObject, -4, player, mode);
+        web.pageUpBtn = Btn("PageUpBtn", web.gameObject, web.goBack).gameObject;
+        web.pageDownBtn = Btn("PageDownBtn", web.gameObject, web.goForward).gameObject;
+
         SceneBtn("LogOutBtn", ui, "LogIn");
         SceneBtn("QuitBtn", ui, "quit");
     }

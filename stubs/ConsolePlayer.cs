@@ -129,7 +129,7 @@ namespace UnityEngine
                         case Toggle t: Console.WriteLine(path + " [toggle] " + (t.isOn ? "on" : "off")); break;
                         case Slider s: Console.WriteLine(path + " [slider] " + s.value.ToString("0.###") + " of " + s.maxValue); break;
                         case Image i when i.enabled: Console.WriteLine(path + " [image" + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + "]"); break;
-                        case RawImage r when r.enabled && r.texture != null: Console.WriteLine(path + " [picture " + r.texture.name + " " + r.texture.width + "x" + r.texture.height + "]"); break;
+                        case RawImage r when r.enabled && r.texture != null: Console.WriteLine(path + " [picture " + r.texture.name + " " + r.texture.width + "x" + r.texture.height + " shown at " + r.rectTransform.sizeDelta + "]"); break;
                         case Button b: Console.WriteLine(path + " [button" + (b.interactable ? "" : ", not interactable") + (b.highlighted ? ", highlighted" : "") + "]"); break;
                         case MediaPlayerCtrl m: Console.WriteLine(path + " [video " + m.GetCurrentState() + (m.IsDark ? ", dark" : "") + (m.Is3D ? ", 3D" : "") + "]"); break;
                     }

@@ -24,7 +24,6 @@ public abstract class PlayerTest : IDisposable
     protected readonly string folder = Directory.CreateTempSubdirectory("cinema").FullName;
     protected readonly string storage, serverData;
     readonly Server server;
-    readonly string address;
     readonly StringWriter output = new StringWriter();
 
     protected PlayerTest()
@@ -44,7 +43,7 @@ public abstract class PlayerTest : IDisposable
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         server = new Server(port, serverData);
-        address = "http://127.0.0.1:" + port + "/";
+        CusURL._URLPre = "http://127.0.0.1:" + port + "/";
         Console.SetOut(TextWriter.Synchronized(output));
         Start();
     }
@@ -53,6 +52,7 @@ public abstract class PlayerTest : IDisposable
     protected void Start()
     {
         ConsolePlayer.Reset();
+        string address = CusURL._URLPre;
         foreach (var field in scriptStatics) field.Key.SetValue(null, field.Value);
         Program.Start(new[] { address });
         ConsolePlayer.Frame();
