@@ -337,7 +337,7 @@ namespace UnityEngine
             Resume(false);
             foreach (AsyncOperation op in loads.ToList())
             {
-                op.progress = Math.Min(0.9f, op.progress + 0.02f);
+                op.progress = Math.Min(0.9f, op.progress + 0.01f);
                 if (op.progress >= 0.9f && op.allowSceneActivation)
                 {
                     pendingScene = op.scene;

@@ -5,7 +5,7 @@ using Xunit;
 
 public class CinemaRigTests : PlayerTest
 {
-    const string logIn = "type UserName 13800138000\ntype Password 123456\nclick LogInBtn\nwait 0.3";
+    const string logIn = "type UserName 13800138000\ntype Password 123456\nclick LogInBtn\nwait 1";
 
     static Transform Head => GameObject.Find("Head").transform;
 
@@ -21,9 +21,9 @@ public class CinemaRigTests : PlayerTest
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
         Assert.Null(GameObject.Find("ProgressLabel"));
         Assert.NotNull(GameObject.Find("ContinueLabel"));
-        Run("wait 7.7");
+        Run("wait 7");
         Assert.Equal("LoadScene", Application.loadedLevelName);
-        Run("wait 1");
+        Run("wait 1.5");
         Assert.Equal("Cinema", Application.loadedLevelName);
         Run("click LogOutBtn");
         Assert.Equal("LogIn", Application.loadedLevelName);

@@ -28,6 +28,8 @@ public abstract class PlayerTest : IDisposable
 
     protected PlayerTest()
     {
+        // The test blocks a pool thread while frames run; requests and the server need others at once.
+        System.Threading.ThreadPool.SetMinThreads(16, 16);
         storage = Directory.CreateDirectory(Path.Combine(folder, "sdcard")).FullName;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
         Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", storage);

@@ -18,7 +18,7 @@ public class WebListTests : PlayerTest
         Assert.Equal("Mountain", Name(0));
         Assert.Equal(new Vector2(140, 280).ToString(), Shown(0).ToString());
         Assert.Equal(new Vector2(210, 140).ToString(), Shown(1).ToString());
-        Run("click WebList/Slot1/Open", "wait 1.6");
+        Run("click WebList/Slot1/Open", "wait 1.3");
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, Find<MediaPlayerCtrl>("mubu").GetCurrentState());
         Assert.Equal("0:00:00 / 1:30:00", Find<Text>("TimeLabel").text);
     }
