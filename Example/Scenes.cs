@@ -201,6 +201,7 @@ public static partial class Scenes
         player.m_pcMediaPlayerCtrl = input.mubu.gameObject.AddComponent<MediaPlayerCtrl>();
         GameObject controls = player.m_PlayerRoot = Obj("PlayerRoot", player.gameObject);
         player.volumnSlider = Add<Slider>("VolumeSlider", controls);
+        player.volumnSlider.maxValue = 15;
         OnRelease(player.volumnSlider, player.SetCurretnVolume);
         player.playProgress = Add<Slider>("ProgressSlider", controls);
         OnRelease(player.playProgress, player.SeekToPosition);
@@ -239,6 +240,44 @@ public static partial class Scenes
         (web.m_listVideoName, web.m_listVideoPath, web.m_listVideoMeshRender) = Slots(web.gameObject, -4, player, mode);
         web.pageUpBtn = Btn("PageUpBtn", web.gameObject, web.goBack).gameObject;
         web.pageDownBtn = Btn("PageDownBtn", web.gameObject, web.goForward).gameObject;
+
+        GameObject lightSwitch = Obj("LightSwitch", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(TDClickObject));
+        lightSwitch.layer = 8;
+        lightSwitch.transform.localPosition = new Vector3(10, 0, 10);
+        lightSwitch.GetComponent<TDClickObject>().onClick.Add(new EventDelegate(input, "OpenLight"));
+        GameObject poster = Obj("Poster", null, typeof(BoxCollider));
+        poster.layer = 8;
+        poster.transform.localPosition = new Vector3(-10, 0, 10);
+
+        SelectSitAnimat seatPanel = Add<SelectSitAnimat>("SeatPanel", ui);
+        seatPanel.gameObject.AddComponent<Animator>();
+        seatPanel.mMediaPlayer = player.m_pcMediaPlayerCtrl;
+        seatPanel.mMyPlayer = player;
+        Hidden(seatPanel.gameObject);
+        Btn("SeatsBtn", ui, seatPanel.Show);
+        Btn("SeatAnimBtn", seatPanel.gameObject, seatPanel.click);
+        Btn("CloseSeatsBtn", seatPanel.gameObject, seatPanel.PlayHide);
+        GameObject block = Obj("SeatBlock", seatPanel.gameObject);
+        block.transform.localPosition = new Vector3(0, 4, 8);
+        Obj("MASK", block);
+        Obj("Person", block);
+        GameObject sitPositions = Obj("SitPositions", null);
+        for (int row = 1; row <= 2; row++)
+        {
+            GameObject rowSeats = Obj("row" + row, block);
+            rowSeats.transform.localPosition = new Vector3(0, 1 - row, 0);
+            GameObject sits = Obj("Sit " + row, sitPositions);
+            for (int m = 1; m <= 3; m++)
+            {
+                Obj("sitPosition " + m, sits).transform.localPosition = new Vector3(m * 2 - 4, 0, -2 * row);
+                GameObject sit = Obj("sit" + m, rowSeats, typeof(Image), typeof(Button), typeof(BoxCollider), typeof(picksits), typeof(TDClickUI));
+                sit.layer = 8;
+                sit.transform.localPosition = new Vector3(m * 1.5f - 3, 0, 0);
+                sit.transform.localEulerAngles = new Vector3(0, m * 10 - 20, 0);
+                sit.GetComponent<picksits>().pcFirstCharacter = gaze.gameObject;
+                sit.GetComponent<TDClickUI>().onClick.Add(new EventDelegate(null, "setSit"));
+            }
+        }
 
         SceneBtn("LogOutBtn", ui, "LogIn");
         SceneBtn("QuitBtn", ui, "quit");

@@ -63,7 +63,8 @@ namespace UnityEngine
     public class Gyroscope
     {
         public bool enabled { get; set; }
-        public Quaternion attitude { get; set; } = Quaternion.identity;
+        /// <summary>At first the phone is held level in landscape, facing the way the scene faces.</summary>
+        public Quaternion attitude { get; set; } = Quaternion.Euler(0, 270, 270);
     }
 
     public static class Input
