@@ -59,6 +59,10 @@ public static partial class Scenes
         button.transform.localPosition = position;
         button.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 1, 0.2f);
         button.gameObject.AddComponent<TDClickUIButton>();
+        button.gameObject.AddComponent<ClickPlaySound>().sourceClip = Resources.Load("Sound/click") as AudioClip;
+        var hover = new EventTrigger.Entry { eventID = EventTriggerType.PointerEnter };
+        hover.callback.AddListener(data => GlobalSoundPlayer.PlaySoundAsync("hover"));
+        button.gameObject.AddComponent<EventTrigger>().triggers.Add(hover);
         return button;
     }
 
@@ -129,9 +133,21 @@ public static partial class Scenes
         toCinema.SceneName = "Cinema";
         login.userNameInput = Add<InputField>("UserName", panel);
         login.passwordInput = Add<InputField>("Password", panel);
+        SetUpOnEdit raise = panel.AddComponent<SetUpOnEdit>();
+        raise.addHeight = 300;
+        foreach (InputField field in new[] { login.userNameInput, login.passwordInput })
+        {
+            var select = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
+            select.callback.AddListener(data => raise.UpHeight());
+            field.gameObject.AddComponent<EventTrigger>().triggers.Add(select);
+            field.onEndEdit.AddListener(text => raise.Reset());
+        }
         login.logText = Tip(panel);
         login.loadingObject = Hidden(Obj("Loading", panel, typeof(Image)));
         Btn("LogInBtn", panel, login.LogIn);
+        UserHelper helper = Add<UserHelper>("UserHelper", null);
+        helper.isShowToggle = Add<Toggle>("GuideToggle", panel);
+        helper.isShowToggle.onValueChanged.AddListener(helper.ShowHelper);
 
         LogIn_Register register = Add<LogIn_Register>("RegisterPanel", canvas);
         GameObject registerPanel = Hidden(register.gameObject);
@@ -183,7 +199,8 @@ public static partial class Scenes
         UIClick gaze = Add<UIClick>("FirstPerson", null);
         GyroCtrl head = Add<GyroCtrl>("Head", gaze.gameObject);
         gaze.CardboardMain = head.gameObject;
-        Obj("Main Camera", head.gameObject, typeof(Camera));
+        GameObject camera = Obj("Main Camera", head.gameObject, typeof(Camera), typeof(AudioSource), typeof(GlobalSoundPlayer), typeof(ShareControl));
+        camera.GetComponent<GlobalSoundPlayer>().audioClips = new[] { new AudioClip { name = "hover" } };
         Obj("CardboardPointer", head.gameObject, typeof(Image));
 
         InputController input = Add<InputController>("InputController", null);
@@ -205,6 +222,13 @@ public static partial class Scenes
         OnRelease(player.volumnSlider, player.SetCurretnVolume);
         player.playProgress = Add<Slider>("ProgressSlider", controls);
         OnRelease(player.playProgress, player.SeekToPosition);
+        SliderControlImage fade = player.playProgress.gameObject.AddComponent<SliderControlImage>();
+        fade.controlImage = Add<Image>("ProgressFill", player.playProgress.gameObject);
+        player.playProgress.onValueChanged.AddListener(fade.ChangeAmount);
+        UpdateAmount glow = Add<UpdateAmount>("ProgressGlow", player.playProgress.gameObject);
+        glow.gameObject.AddComponent<Image>();
+        glow.target = fade.controlImage;
+        glow.controlObject = new[] { Obj("Smoke", player.playProgress.gameObject) };
         player.progressLabel = Label("TimeLabel", controls);
         player.movieLoading = Hidden(Obj("MovieLoading", controls, typeof(Image)));
         PlayMovie mode = Add<PlayMovie>("Mode", controls);
@@ -278,6 +302,38 @@ public static partial class Scenes
                 sit.GetComponent<TDClickUI>().onClick.Add(new EventDelegate(null, "setSit"));
             }
         }
+
+        StartShow countdown = Add<StartShow>("Countdown", null);
+        countdown.leftText = Label("LeftCount", countdown.gameObject, "5");
+        countdown.rightText = Label("RightCount", countdown.gameObject, "5");
+        countdown.leftText.gameObject.AddComponent<TweenScale>().from = Vector3.zero;
+        countdown.rightText.gameObject.AddComponent<TweenScale>().from = Vector3.zero;
+
+        PlayMenuCtrl menu = Add<PlayMenuCtrl>("Menu", ui);
+        menu.gameObject.AddComponent<TweenScale>().from = new Vector3(1, 0, 1);
+        Btn("MenuBtn", ui, menu.ShowList);
+        Btn("HideMenuBtn", ui, menu.Hide);
+        Btn("ResetGuideBtn", menu.gameObject, () => UserHelper.GetInstance().ResetUserHelper());
+        Btn("ShareBtn", menu.gameObject, camera.GetComponent<ShareControl>().ShareMessage);
+        playMusic music = Add<playMusic>("Music", null);
+        music.pcAudioSource = music.gameObject.AddComponent<AudioSource>();
+        music.pcAudioSource.clip = new AudioClip { name = "music" };
+        Btn("MusicBtn", menu.gameObject, music.click);
+
+        GameObject guide = Obj("Guide", ui);
+        for (int i = 0; i < 5; i++)
+        {
+            UserHelperBtn tip = Add<UserHelperBtn>("Tip" + i, guide);
+            tip.helperID = i;
+            tip.backTransform = Add<Image>("Back", tip.gameObject).transform;
+            tip.backTransform.GetComponent<Image>().enabled = false;
+            tip.tipImage = Hidden(Obj("TipImage", tip.gameObject, typeof(Image))).transform;
+            Label("Text", tip.tipImage.gameObject, "指引 " + (i + 1) + "/5");
+            tip.clickBtns = new[] { Btn("TipBtn", tip.gameObject, null) };
+            tip.tipBtn = tip.clickBtns[0].transform;
+        }
+        Btn("SkipBtn", guide, Add<UserHelperStep>("Skip", guide).StepOverHelp);
+        Label("GuideHint", Obj("GuideOnly", ui, typeof(UserHelpObj)), "注视按钮两秒即可点击");
 
         SceneBtn("LogOutBtn", ui, "LogIn");
         SceneBtn("QuitBtn", ui, "quit");

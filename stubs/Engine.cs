@@ -80,7 +80,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.OfType<T>().FirstOrDefault();
+            return transform is T t ? t : components.OfType<T>().FirstOrDefault();
         }
 
         public T GetComponentInChildren<T>()

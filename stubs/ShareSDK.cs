@@ -28,7 +28,7 @@ namespace cn.sharesdk.unity3d
 
         public static void showShareMenu(PlatformType[] types, Hashtable content, int x, int y, MenuArrowDirection direction, ShareResultEvent resultHandler)
         {
-            Debug.Log("Share: " + MiniJSON.jsonEncode(content));
+            Debug.Log("Share: " + string.Join(", ", content.Keys.Cast<object>().Select(k => k + "=" + content[k])));
             resultHandler(ResponseState.Success, types?.FirstOrDefault() ?? PlatformType.Any, content, null, true);
         }
     }

@@ -47,6 +47,7 @@ public abstract class PlayerTest : IDisposable
         server = new Server(port, serverData);
         CusURL._URLPre = "http://127.0.0.1:" + port + "/";
         Console.SetOut(TextWriter.Synchronized(output));
+        PlayerPrefs.SetInt("FirstUse", 6);
         Start();
     }
 
@@ -89,6 +90,7 @@ public abstract class PlayerTest : IDisposable
     protected static void Enter(string scene)
     {
         Application.LoadLevel(scene);
+        ConsolePlayer.Frame();
         ConsolePlayer.Frame();
     }
 
