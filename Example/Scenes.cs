@@ -60,9 +60,6 @@ public static partial class Scenes
         button.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 1, 0.2f);
         button.gameObject.AddComponent<TDClickUIButton>();
         button.gameObject.AddComponent<ClickPlaySound>().sourceClip = Resources.Load("Sound/click") as AudioClip;
-        var hover = new EventTrigger.Entry { eventID = EventTriggerType.PointerEnter };
-        hover.callback.AddListener(data => GlobalSoundPlayer.PlaySoundAsync("hover"));
-        button.gameObject.AddComponent<EventTrigger>().triggers.Add(hover);
         return button;
     }
 

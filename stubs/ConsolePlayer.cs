@@ -33,7 +33,7 @@ namespace UnityEngine
             Input.keysDown.Clear();
             Input.gyro = new Gyroscope();
             SystemInfo.supportsGyroscope = true;
-            Screen.orientation = ScreenOrientation.Unknown;
+            Screen._orientation = ScreenOrientation.Unknown;
         }
 
         public static void Frame() => Engine.Frame();
@@ -128,9 +128,13 @@ namespace UnityEngine
                         case InputField f: Console.WriteLine(path + " [field] " + f.text); break;
                         case Toggle t: Console.WriteLine(path + " [toggle] " + (t.isOn ? "on" : "off")); break;
                         case Slider s: Console.WriteLine(path + " [slider] " + s.value.ToString("0.###") + " of " + s.maxValue); break;
-                        case Image i when i.enabled: Console.WriteLine(path + " [image" + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + "]"); break;
+                        case Image i when i.enabled:
+                            Console.WriteLine(path + " [image" + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + (i.color != Color.white ? " " + i.color : "") + "]");
+                            break;
                         case RawImage r when r.enabled && r.texture != null: Console.WriteLine(path + " [picture " + r.texture.name + " " + r.texture.width + "x" + r.texture.height + " shown at " + r.rectTransform.sizeDelta + "]"); break;
                         case Button b: Console.WriteLine(path + " [button" + (b.interactable ? "" : ", not interactable") + (b.highlighted ? ", highlighted" : "") + "]"); break;
+                        case Renderer r when r.enabled: Console.WriteLine(path + " [renderer " + r.material.color + "]"); break;
+                        case Camera cam when cam.enabled: Console.WriteLine(path + " [camera facing " + cam.transform.eulerAngles + " from " + cam.transform.position + "]"); break;
                         case MediaPlayerCtrl m: Console.WriteLine(path + " [video " + m.GetCurrentState() + (m.IsDark ? ", dark" : "") + (m.Is3D ? ", 3D" : "") + "]"); break;
                     }
                 }

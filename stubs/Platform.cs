@@ -51,7 +51,17 @@ namespace UnityEngine
     {
         public static int width => 1920;
         public static int height => 1080;
-        public static ScreenOrientation orientation { get; set; }
+        internal static ScreenOrientation _orientation;
+
+        public static ScreenOrientation orientation
+        {
+            get => _orientation;
+            set
+            {
+                if (value != _orientation) Debug.Log("Screen orientation " + value);
+                _orientation = value;
+            }
+        }
         public static int sleepTimeout { get; set; }
     }
 
