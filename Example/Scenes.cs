@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// Builds each scene's objects and wires their fields, as the scene files would. The engine wakes
 /// the objects once the whole scene is built.
 /// </summary>
-public static partial class Scenes
+public static class Scenes
 {
     static GameObject Obj(string name, GameObject parent, params Type[] types)
     {
@@ -84,10 +84,10 @@ public static partial class Scenes
         return (names, paths, pictures);
     }
 
-    /// <summary>Calls the action when the pointer lets go of the control (the end of a drag).</summary>
-    static void OnRelease(Component control, UnityAction action)
+    /// <summary>An EventTrigger entry: the action runs on that pointer event of the control.</summary>
+    static void On(EventTriggerType type, Component control, UnityAction action)
     {
-        var entry = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+        var entry = new EventTrigger.Entry { eventID = type };
         entry.callback.AddListener(data => action());
         control.gameObject.AddComponent<EventTrigger>().triggers.Add(entry);
     }
@@ -134,9 +134,7 @@ public static partial class Scenes
         raise.addHeight = 300;
         foreach (InputField field in new[] { login.userNameInput, login.passwordInput })
         {
-            var select = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
-            select.callback.AddListener(data => raise.UpHeight());
-            field.gameObject.AddComponent<EventTrigger>().triggers.Add(select);
+            On(EventTriggerType.PointerClick, field, raise.UpHeight);
             field.onEndEdit.AddListener(text => raise.Reset());
         }
         login.logText = Tip(panel);
@@ -216,9 +214,9 @@ public static partial class Scenes
         GameObject controls = player.m_PlayerRoot = Obj("PlayerRoot", player.gameObject);
         player.volumnSlider = Add<Slider>("VolumeSlider", controls);
         player.volumnSlider.maxValue = 15;
-        OnRelease(player.volumnSlider, player.SetCurretnVolume);
+        On(EventTriggerType.PointerUp, player.volumnSlider, player.SetCurretnVolume);
         player.playProgress = Add<Slider>("ProgressSlider", controls);
-        OnRelease(player.playProgress, player.SeekToPosition);
+        On(EventTriggerType.PointerUp, player.playProgress, player.SeekToPosition);
         SliderControlImage fade = player.playProgress.gameObject.AddComponent<SliderControlImage>();
         fade.controlImage = Add<Image>("ProgressFill", player.playProgress.gameObject);
         player.playProgress.onValueChanged.AddListener(fade.ChangeAmount);

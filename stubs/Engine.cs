@@ -62,8 +62,6 @@ namespace UnityEngine
             foreach (Type type in components) AddComponent(type);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Component AddComponent(Type type)
         {
             var component = (Component)Activator.CreateInstance(type);
@@ -152,7 +150,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.Log("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.Log("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { routine = routine, owner = this };

@@ -13,7 +13,8 @@ using Xunit;
 
 /// <summary>
 /// Each test starts from an empty world: fresh folders, the scripts' static state reset, the
-/// server stand-in on a free port, and the Example started against it.
+/// server stand-in on a free port with its own copy of the data, and the Example started against
+/// it, for a user who has seen the guide (the guide's tests clear that).
 /// </summary>
 public abstract class PlayerTest : IDisposable
 {
@@ -34,9 +35,10 @@ public abstract class PlayerTest : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
         Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", storage);
         serverData = Path.Combine(folder, "server");
-        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
+        string data = Path.Combine(AppContext.BaseDirectory, "data");
+        foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
         {
-            string copy = Path.Combine(serverData, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "data"), file));
+            string copy = Path.Combine(serverData, Path.GetRelativePath(data, file));
             Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.Copy(file, copy);
         }
