@@ -60,6 +60,7 @@ public static class Scenes
         button.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 1, 0.2f);
         button.gameObject.AddComponent<TDClickUIButton>();
         button.gameObject.AddComponent<ClickPlaySound>().sourceClip = Resources.Load("Sound/click") as AudioClip;
+        On(EventTriggerType.PointerEnter, button, () => GlobalSoundPlayer.PlaySoundAsync("hover"));
         return button;
     }
 

@@ -59,8 +59,8 @@ public class CustomAPPClass : MonoBehaviour {
 
     IEnumerator WaitToStartCreate()
     {
-        // The Java object is only created one second after Awake. The app_ methods read javaObj
-        // directly, so they need this setup to have run.
+        // The Java object is created one second after Awake, unless an app_ method, which goes
+        // through GetJavaObject, needs it sooner.
         yield return new WaitForSeconds(1);
         
         GetJavaObject();
@@ -77,22 +77,22 @@ public class CustomAPPClass : MonoBehaviour {
     {
         logs += "6\n";
         // Appends a fixed cache folder to the path returned by the Java getSDPath.
-        return javaObj.Call<string>("getSDPath") + "/HGCinema/.cache";
+        return GetJavaObject().Call<string>("getSDPath") + "/HGCinema/.cache";
     }
 
     public void app_getAllFilePath()
     {
-        javaObj.Call("getAllFilePath", new object[] { string.Empty });
+        GetJavaObject().Call("getAllFilePath", new object[] { string.Empty });
     }
 
     public int app_getFilesCount()
     {
-        return javaObj.Call<int>("getFilesCount");
+        return GetJavaObject().Call<int>("getFilesCount");
     }
 
     public string[] app_getFilePath(int number)
     {
-        return javaObj.Call<string[]>("getFilePath", new object[] { number });
+        return GetJavaObject().Call<string[]>("getFilePath", new object[] { number });
     }
 
     
@@ -101,7 +101,7 @@ public class CustomAPPClass : MonoBehaviour {
         
         // The same bytes fill the texture and are written to app_getSDPath() + name. LoadImage
         // replaces the 1x1 placeholder size.
-        byte[] data = javaObj.Call<byte[]>("getVideoThumbnail", new object[] { path, width, height });
+        byte[] data = GetJavaObject().Call<byte[]>("getVideoThumbnail", new object[] { path, width, height });
         Texture2D texture = new Texture2D(1, 1);
         texture.LoadImage(data);
         File.WriteAllBytes(app_getSDPath() + name, data);
@@ -110,13 +110,13 @@ public class CustomAPPClass : MonoBehaviour {
 
     public int app_getMaxVolume()
     {
-        return javaObj.Call<int>("GetMaxVolume");
+        return GetJavaObject().Call<int>("GetMaxVolume");
     }
 
     public float app_getCurrentVolume()
     {
         // Volume levels come back as int and are only cast to float.
-        return (float)javaObj.Call<int>("GetCurrentVolume");
+        return (float)GetJavaObject().Call<int>("GetCurrentVolume");
     }
 
 
@@ -130,6 +130,6 @@ public class CustomAPPClass : MonoBehaviour {
     public float app_addVolume(bool add)
     {
         // SetVolume steps one level up or down. The returned int is cast to float.
-        return (float)javaObj.Call<int>("SetVolume", new object[] { add });
+        return (float)GetJavaObject().Call<int>("SetVolume", new object[] { add });
     }
 }

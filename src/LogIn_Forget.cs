@@ -19,6 +19,7 @@ public class LogIn_Forget : MonoBehaviour
 
 	DateTime checkTime;
 	UserInfo regInfo;
+	int tipShown;
 
 	void Start()
 	{
@@ -197,7 +198,10 @@ public class LogIn_Forget : MonoBehaviour
     }
     private IEnumerator WaitHideTip()
     {
+        int shown = ++tipShown;
         yield return new WaitForSeconds(3);
-        logText.gameObject.SetActive(false);
+        //只有最新的提示到时才隐藏
+        if (shown == tipShown)
+            logText.gameObject.SetActive(false);
     }
 }

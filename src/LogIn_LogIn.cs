@@ -21,7 +21,7 @@ public class LogIn_LogIn : MonoBehaviour
 			GameObject wwwObject = new GameObject("WWWLog", typeof(WWWGameObject));
 			LoginModel lm = new LoginModel();
 			lm.UserName = userNameInput.text;
-			lm.Password = MD5Helper.GetMD5String(passwordInput.text);
+			lm.Password = passwordInput.text;//记住的密码已是MD5
 
 			wwwObject.GetComponent<WWWGameObject>().GoWWW(CusURL._URLPre + CusURL._LogIn, WWWFormHelper.GetForm(lm));
 		}
@@ -34,7 +34,7 @@ public class LogIn_LogIn : MonoBehaviour
 			GameObject wwwObject = new GameObject("WWWLog", typeof(WWWGameObject));
 			LoginModel lm = new LoginModel();
 			lm.UserName = userNameInput.text;
-			lm.Password = MD5Helper.GetMD5String(passwordInput.text);
+			lm.Password = passwordInput.text;//记住的密码已是MD5
 
 			wwwObject.GetComponent<WWWGameObject>().GoWWW(CusURL._URLPre + CusURL._LogIn, WWWFormHelper.GetForm(lm));
 			GetComponent<ButtonLoadScene>().OnClick();
@@ -93,7 +93,7 @@ public class LogIn_LogIn : MonoBehaviour
                     GetComponent<ButtonLoadScene>().OnClick();
 
                     PlayerPrefs.SetString("UserName", ui.UserName);
-                    PlayerPrefs.SetString("Password", passwordInput.text);
+                    PlayerPrefs.SetString("Password", MD5Helper.GetMD5String(passwordInput.text));
                 }
                 else
                 {
@@ -113,6 +113,7 @@ public class LogIn_LogIn : MonoBehaviour
         {
             ShowError("网络连接错误");
         }
+        www.Dispose();
 		loadingObject.SetActive(false);
 	}
 	#endregion

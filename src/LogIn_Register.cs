@@ -19,6 +19,7 @@ public class LogIn_Register : MonoBehaviour
 
 	DateTime checkTime;
 	UserInfo regInfo;
+	int tipShown;
 
 	void Start()
 	{
@@ -196,7 +197,10 @@ public class LogIn_Register : MonoBehaviour
 	}
 	private IEnumerator WaitHideTip()
 	{
+		int shown = ++tipShown;
 		yield return new WaitForSeconds(3);
-		logText.gameObject.SetActive(false);
+		//只有最新的提示到时才隐藏
+		if (shown == tipShown)
+			logText.gameObject.SetActive(false);
 	}
 }

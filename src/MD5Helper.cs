@@ -6,7 +6,7 @@ public class MD5Helper
     public static string GetMD5String(string source)
     {
         MD5 md5 = new MD5CryptoServiceProvider();
-        byte[] fromData = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(source), 0, source.Length);
+        byte[] fromData = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(source));
         string target = string.Empty;
         for (int i = 0; i < fromData.Length; i++)
         {

@@ -60,7 +60,9 @@ public class UIClick : MonoBehaviour
 
             if (click != null)
             {
-                click.Hover();
+                // Hover only on entering the target, not every frame.
+                if (lastClick != click)
+                    click.Hover();
                 if (lastClick != null && lastClick != click)
                 {
                     lastClick.Leave();
@@ -74,6 +76,7 @@ public class UIClick : MonoBehaviour
                 if (lastClick != null && lastClick != click)
                 {
                     lastClick.Leave();
+                    lastClick = null;
                     isStart = true;
                     ticks = System.DateTime.Now;
                 }

@@ -121,7 +121,8 @@ public class UserHelper : MonoBehaviour
 			}
 		}
 		helpList = new List<UserHelperBtn>();
-		helpList.Add(byeBtn);
+		if (byeBtn != null)
+			helpList.Add(byeBtn);
 		PlayerPrefs.SetInt("FirstUse", 6);
 		showHelper = false;
 	}

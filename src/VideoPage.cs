@@ -104,11 +104,13 @@ public class VideoPage : MonoBehaviour {
 		GUILayout.Label(logs);
 	}
 	private IEnumerator setThumbnail (int i,string filepath){
+		Destroy(m_listVideoMeshRender[i].texture);//上一页的缩略图
 		m_listVideoMeshRender[i].texture = m_pcVideoFiles.getThumbnail(filepath);
 		yield return null;
 	}
 	
 	private IEnumerator setThumbnailNoStore (int i,string filepath){
+		Destroy(m_listVideoMeshRender[i].texture);//上一页的缩略图
 		m_listVideoMeshRender[i].texture = m_pcVideoFiles.getThumbnailNoStore(filepath);
 		yield return null;
 	}

@@ -55,5 +55,6 @@ public class WWWGameObject : MonoBehaviour
         {
             Debug.Log("网络连接错误");
         }
+        www.Dispose();
     }
 }

@@ -34,77 +34,87 @@ public class WWWObject
         // so each downloads and adds its own copy.
         if (!has) {
 
-            WWW www = new WWW (url);
-            yield return www;
-            if (string.IsNullOrEmpty (www.error)) {
-                Texture tex = www.texture;
-                // The name is set to the address so later calls can find this texture in the
-                // cache.
-                tex.name = url;
-                texturePool.Add (tex);
-                cb.Invoke (tex);
-                www.Dispose ();
-            } else {
-                throw new System.Exception ("<color=red>URL Error:</color>" + url);
+            using (WWW www = new WWW (url))
+            {
+                yield return www;
+                if (string.IsNullOrEmpty (www.error)) {
+                    Texture tex = www.texture;
+                    // The name is set to the address so later calls can find this texture in the
+                    // cache.
+                    tex.name = url;
+                    texturePool.Add (tex);
+                    cb.Invoke (tex);
+                    www.Dispose ();
+                } else {
+                    throw new System.Exception ("<color=red>URL Error:</color>" + url);
+                }
             }
         }
     }
     public static IEnumerator LoadTextWithEncode(string url,System.Text.Encoding code, System.Action<string> st)
     {
-        WWW www = new WWW(url);
-        yield return www;
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(url))
         {
-            string text = code.GetString(www.bytes);
-            st.Invoke(text);
-            www.Dispose();
-        }
-        else {
-            throw new System.Exception("<color=red>URL Error:</color>"+url);
+            yield return www;
+            if (string.IsNullOrEmpty(www.error))
+            {
+                string text = code.GetString(www.bytes);
+                st.Invoke(text);
+                www.Dispose();
+            }
+            else {
+                throw new System.Exception("<color=red>URL Error:</color>"+url);
+            }
         }
     }
 
     public static IEnumerator LoadText(string url, System.Action<string> st)
     {
-        WWW www = new WWW(url);
-        yield return www;
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(url))
         {
-            st.Invoke(www.text);
-            www.Dispose();
-        }
-        else
-        {
-            throw new System.Exception("<color=red>URL Error:</color>" + url + ";"+ www.error);
+            yield return www;
+            if (string.IsNullOrEmpty(www.error))
+            {
+                st.Invoke(www.text);
+                www.Dispose();
+            }
+            else
+            {
+                throw new System.Exception("<color=red>URL Error:</color>" + url + ";"+ www.error);
+            }
         }
     }
 
     public static IEnumerator CommitForm(string url,WWWForm form ,System.Action<string> st)
     {
-        WWW www = new WWW(url,form);
-        yield return www;
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(url,form))
         {
-            st.Invoke(www.text);
-            www.Dispose();
-        }
-        else {
-            throw new System.Exception("<color=red>URL Error:</color>" + url+", "+ www.error);
+            yield return www;
+            if (string.IsNullOrEmpty(www.error))
+            {
+                st.Invoke(www.text);
+                www.Dispose();
+            }
+            else {
+                throw new System.Exception("<color=red>URL Error:</color>" + url+", "+ www.error);
+            }
         }
     }
 
     public static IEnumerator LoadAudioClip(string url, System.Action<AudioClip> cb)
     {
        
-        WWW www = new WWW(url);
-        yield return www;
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(url))
         {
-            cb.Invoke(www.audioClip);
-            www.Dispose();
-        }
-        else {
-            throw new System.Exception("<color=red>URL Error:</color>" + url);
+            yield return www;
+            if (string.IsNullOrEmpty(www.error))
+            {
+                cb.Invoke(www.audioClip);
+                www.Dispose();
+            }
+            else {
+                throw new System.Exception("<color=red>URL Error:</color>" + url);
+            }
         }
     }
 }

@@ -383,6 +383,7 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 foreach (Coroutine co in coroutines.Where(x => x.owner == c)) co.done = true;
             }
+            else o.destroyed = true;
         }
 
         /// <summary>Destroys all but DontDestroyOnLoad objects, builds the scene, then wakes what it built.</summary>

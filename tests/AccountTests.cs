@@ -43,6 +43,7 @@ public class AccountTests : PlayerTest
     public void RememberedAccountLogsInAtStartAndGoesStraightOn()
     {
         Run("type UserName 13800138000", "type Password 123456", "click LogInBtn", "wait 1");
+        Assert.Equal(MD5Helper.GetMD5String("123456"), PlayerPrefs.GetString("Password"));
         Start();
         Run("wait 1");
         Assert.Equal("13800138000", Find<InputField>("LogInPanel/UserName").text);
@@ -95,15 +96,17 @@ public class AccountTests : PlayerTest
     public void ForgottenPasswordIsChangedWithTheSmsCode()
     {
         string printed = Run("click ToForgetBtn", "type UserName 13800138000", "click GetCodeBtn", "wait 1");
-        Run("type Password abcdef", "type CheckCode 12345", "click ChangeBtn");
+        Run("type Password 密码密码密码", "type CheckCode 12345", "click ChangeBtn");
         Assert.Equal("请输入6位验证码", Tip("ForgetPanel").text);
         Run("type CheckCode " + Code(printed), "click ChangeBtn", "wait 1");
         Assert.Equal("修改密码成功，自动返回", Tip("ForgetPanel").text);
         Run("wait 2", "type UserName 13800138000", "type Password 123456", "click LogInBtn", "wait 1");
         Assert.Equal("用户名或密码错误", Tip("LogInPanel").text);
+        Run("type Password 密码abcd", "click LogInBtn", "wait 1");
+        Assert.Equal("LogIn", Application.loadedLevelName);
         Run("click ToForgetBtn", "type UserName 13700137000", "click GetCodeBtn", "wait 1");
         Assert.Equal("该手机号未注册", Tip("ForgetPanel").text);
-        Run("click BackBtn", "type Password abcdef", "click LogInBtn", "wait 1");
+        Run("click BackBtn", "type Password 密码密码密码", "click LogInBtn", "wait 1");
         Assert.Equal("LoadScene", Application.loadedLevelName);
     }
 }

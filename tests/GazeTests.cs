@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -42,7 +43,7 @@ public class GazeTests : PlayerTest
         Enter("Cinema");
         Run("wait 4.6");
         Look(Of("VolUpBtn").position);
-        Run("wait 2.1");
+        Assert.Single(Regex.Matches(Run("wait 2.1"), "Sound: hover"));
         Assert.True(Find<Button>("VolUpBtn").highlighted);
         Assert.Equal(8, Find<Slider>("VolumeSlider").value);
         Run("wait 1.7");

@@ -22,7 +22,9 @@ public class PlayerTests : PlayerTest
         Assert.Equal(30, Picture(0).width);
         Assert.Equal(512, Picture(1).width);
         Assert.Null(GameObject.Find("PageUpBtn"));
+        Texture first = Picture(0);
         Run("click PageDownBtn", "wait 0.2");
+        Assert.True(first == null);
         Assert.Equal("v3.mp4", Name(0));
         Assert.Equal("v7.mp4", Name(4));
         Assert.Null(GameObject.Find("PageDownBtn"));
@@ -50,6 +52,8 @@ public class PlayerTests : PlayerTest
     {
         Video("Film.mp4", 5400000);
         Enter("Cinema");
+        Run("click VolUpBtn", "click VolDownBtn");
+        Assert.Equal(7, Find<Slider>("VolumeSlider").value);
         Run("wait 4.5", "click Slot0/Open", "wait 1.1");
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, Media.GetCurrentState());
         Assert.Equal("0:00:00 / 1:30:00", Time);
