@@ -44,7 +44,6 @@ public class WWWObject
                     tex.name = url;
                     texturePool.Add (tex);
                     cb.Invoke (tex);
-                    www.Dispose ();
                 } else {
                     throw new System.Exception ("<color=red>URL Error:</color>" + url);
                 }
@@ -60,7 +59,6 @@ public class WWWObject
             {
                 string text = code.GetString(www.bytes);
                 st.Invoke(text);
-                www.Dispose();
             }
             else {
                 throw new System.Exception("<color=red>URL Error:</color>"+url);
@@ -76,7 +74,6 @@ public class WWWObject
             if (string.IsNullOrEmpty(www.error))
             {
                 st.Invoke(www.text);
-                www.Dispose();
             }
             else
             {
@@ -93,7 +90,6 @@ public class WWWObject
             if (string.IsNullOrEmpty(www.error))
             {
                 st.Invoke(www.text);
-                www.Dispose();
             }
             else {
                 throw new System.Exception("<color=red>URL Error:</color>" + url+", "+ www.error);
@@ -110,7 +106,6 @@ public class WWWObject
             if (string.IsNullOrEmpty(www.error))
             {
                 cb.Invoke(www.audioClip);
-                www.Dispose();
             }
             else {
                 throw new System.Exception("<color=red>URL Error:</color>" + url);
