@@ -43,9 +43,9 @@ public class CustomAPPClass : MonoBehaviour {
             logs += "2\n";
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             logs += "3\n";
-            AndroidJavaObject _Ajo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             logs += "4\n";
-            javaObj.Call("SetContext", new object[] { _Ajo });
+            javaObj.Call("SetContext", new object[] { activity });
             logs += "5\n";
         }
         return javaObj;

@@ -118,10 +118,10 @@ public class InputController : MonoBehaviour
         }
         //显示锁定提示
         lockTipText.color = new Color(lockTipText.color.r, lockTipText.color.g, lockTipText.color.b, 1);
-        StartCoroutine(WaitToHideLcokTip());
+        StartCoroutine(WaitToHideLockTip());
     }
 
-    IEnumerator WaitToHideLcokTip()
+    IEnumerator WaitToHideLockTip()
     {
         yield return new WaitForSeconds(3);
         // After 3 s the tip fades in ten steps of 0.1 alpha, 0.05 s apart, reaching full

@@ -189,10 +189,10 @@ public class LogIn_Forget : MonoBehaviour
         logText.transform.GetComponentInChildren<SetTipImage>().SetRight(false);
         StartCoroutine(WaitHideTip());
     }
-    public void ShowRight(string error)
+    public void ShowRight(string message)
     {
         logText.gameObject.SetActive(true);
-        logText.text = error;
+        logText.text = message;
         logText.transform.GetComponentInChildren<SetTipImage>().SetRight(true);
         StartCoroutine(WaitHideTip());
     }

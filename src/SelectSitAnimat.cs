@@ -43,10 +43,10 @@ public class SelectSitAnimat : MonoBehaviour
 
     public void PlayHide()
     {
-        StartCoroutine(WaitToShow());
+        StartCoroutine(WaitToHide());
         showZuoWei = true;
     }
-    private IEnumerator WaitToShow()
+    private IEnumerator WaitToHide()
     {
         yield return new WaitForSeconds(2);
         gameObject.SetActive(false);

@@ -95,19 +95,19 @@ public class VideoFiles : MonoBehaviour {
 		// Example: /a/b/movie.mp4 gives the cache name /movie.cache under cachePath. A path
 		// without a slash or a dot makes Remove throw.
 		string videoFolderPath = strVideoPath.Remove(strVideoPath.LastIndexOf("/"));
-		string videoPath = strVideoPath.Replace (videoFolderPath, string.Empty);
-		videoPath = videoPath.Remove (videoPath.LastIndexOf ("."));
-		videoPath = videoPath + ".cache";
-		videoFolderPath = videoFolderPath + videoPath;
+		string cacheName = strVideoPath.Replace (videoFolderPath, string.Empty);
+		cacheName = cacheName.Remove (cacheName.LastIndexOf ("."));
+		cacheName = cacheName + ".cache";
+		videoFolderPath = videoFolderPath + cacheName;
 		logs =logs + videoFolderPath + "\n";
 		if (!System.IO.Directory.Exists(cachePath))
 		{
 			System.IO.Directory.CreateDirectory(cachePath);	//如果缓存目录文件不存在 则创建
 		}
-		if (System.IO.File.Exists(cachePath+videoPath)){
-			t.LoadImage(System.IO.File.ReadAllBytes(cachePath+videoPath));
+		if (System.IO.File.Exists(cachePath+cacheName)){
+			t.LoadImage(System.IO.File.ReadAllBytes(cachePath+cacheName));
 		}else{
-			t = CustomAPPClass.GetInstance().app_getVideoThumbnail(strVideoPath,videoPath,512,288);
+			t = CustomAPPClass.GetInstance().app_getVideoThumbnail(strVideoPath,cacheName,512,288);
 		}
 		
 		return t;

@@ -25,7 +25,7 @@ public class VideoPage : MonoBehaviour {
 	void Awake()
 	{
 		// Paging waits for getVideoFiles, because fileCount is read right after it.
-		StartCoroutine(geFirstVideoFiles());
+		StartCoroutine(getFirstVideoFiles());
 	}
 	
 	public void goBack(){
@@ -59,7 +59,7 @@ public class VideoPage : MonoBehaviour {
 	/// </summary>
 	private int pagecount = 5;
 	
-	private   IEnumerator geFirstVideoFiles(){
+	private   IEnumerator getFirstVideoFiles(){
 		yield return StartCoroutine(m_pcVideoFiles.getVideoFiles());
 		pageUpBtn.SetActive(false);
 		

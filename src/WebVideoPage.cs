@@ -37,21 +37,21 @@ public class WebVideoPage : MonoBehaviour {
 				// Each line is name$$$path$$$image URL. Empty fields are dropped before counting,
 				// so an empty field shifts later values. Lines left with fewer than three fields
 				// are skipped.
-				string[] s4 = s.Split(new string[1]{"$$$"},System.StringSplitOptions.RemoveEmptyEntries);
-				if (s4.Length < 3){
+				string[] fields = s.Split(new string[1]{"$$$"},System.StringSplitOptions.RemoveEmptyEntries);
+				if (fields.Length < 3){
 					continue;
 				}
 				VideoFileStruct vfs = new VideoFileStruct();
-				vfs.videoName = s4[0];
-				vfs.videoPath = s4[1];
-				vfs.videoImagePath=s4[2];
+				vfs.videoName = fields[0];
+				vfs.videoPath = fields[1];
+				vfs.videoImagePath=fields[2];
 				videoList.Add(vfs);
 			}
 			reader.Close();
 			stream.Close();
 			fileCount = videoList.Count;
 			Debug.Log(fileCount);
-			geFirstVideoFiles();
+			getFirstVideoFiles();
 		});
 
 	}
@@ -86,7 +86,7 @@ public class WebVideoPage : MonoBehaviour {
 	/// </summary>
 	private int pagecount = 5;
 	
-	private   void geFirstVideoFiles(){
+	private   void getFirstVideoFiles(){
 		pageUpBtn.SetActive(false);
 		
 		if (fileCount>pagecount){
