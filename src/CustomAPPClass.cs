@@ -115,8 +115,8 @@ public class CustomAPPClass : MonoBehaviour {
 
     public float app_getCurrentVolume()
     {
-        // Volume levels come back as int and are only cast to float.
-        return (float)GetJavaObject().Call<int>("GetCurrentVolume");
+        // Volume levels come back as int and are only converted to float.
+        return GetJavaObject().Call<int>("GetCurrentVolume");
     }
 
 
@@ -129,7 +129,7 @@ public class CustomAPPClass : MonoBehaviour {
     /// <returns></returns>
     public float app_addVolume(bool add)
     {
-        // SetVolume steps one level up or down. The returned int is cast to float.
-        return (float)GetJavaObject().Call<int>("SetVolume", new object[] { add });
+        // SetVolume steps one level up or down. The returned int is converted to float.
+        return GetJavaObject().Call<int>("SetVolume", new object[] { add });
     }
 }

@@ -13,7 +13,7 @@ public class DataSource : MonoBehaviour {
         if (instance == null)
         {
             GameObject gm = new GameObject("DataSource");
-            instance = gm.AddComponent(typeof(DataSource)) as DataSource;
+            instance = gm.AddComponent<DataSource>();
         }
         return instance;
     }

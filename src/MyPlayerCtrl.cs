@@ -94,7 +94,7 @@ public class MyPlayerCtrl : MonoBehaviour {
 	/// Takes milliseconds. Example: 3725000 gives 1:02:05. Negative parts clamp to 0.
 	/// </summary>
 	private string GetStringTime(float len){
-		len = len / (float)1000;
+		len = len / 1000;
 		int h = Mathf.FloorToInt(len / 3600 );
 		int m = Mathf.FloorToInt(len / 60 - h * 60);
 		int s = (int)(len % 60);
@@ -273,7 +273,7 @@ public class MyPlayerCtrl : MonoBehaviour {
 			
 			//不被触控 判断获取媒体文件的总进度不为0
 			if (Input.touchCount == 0 && mediaLength != 0){
-				playProgress.value = (float) currentPos / mediaLength;
+				playProgress.value = currentPos / mediaLength;
 			}
 			
 			

@@ -65,9 +65,8 @@ public class ShareControl : MonoBehaviour {
         table["type"] = System.Convert.ToString(2);
         table["siteUrl"] = "http://vr.cinema-share.example";
         table["site"] = "VRCinema";
-        ShareResultEvent e = new ShareResultEvent(ShareResultHandler);
         // ShareResultHandler receives the outcome of whichever platform is picked.
-        ShareSDK.showShareMenu(null, table, 100, 100, MenuArrowDirection.Up, e);
+        ShareSDK.showShareMenu(null, table, 100, 100, MenuArrowDirection.Up, ShareResultHandler);
     }
 
     void ShareResultHandler(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error, bool end)

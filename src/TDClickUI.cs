@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class TDClickUI : TDClickBase {
 
-    UnityEngine.UI.Graphic pcGraphic;
+    Graphic pcGraphic;
 
     protected override void Start()
     {

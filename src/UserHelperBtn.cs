@@ -19,7 +19,7 @@ public class UserHelperBtn : MonoBehaviour
             enabled = false;
             return;
         }
-        callBackEvent = new UnityEngine.Events.UnityAction(TipButtonClicked);
+        callBackEvent = TipButtonClicked;
         foreach (var btn in clickBtns)
         {
             btn.onClick.AddListener(callBackEvent);
