@@ -40,8 +40,7 @@ public class InputController : MonoBehaviour
             phyPoint.material.color = new Color32(235 , 235, 235, 118);
         }
 		isOpenUI = m_goClickUI.activeSelf;
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
 

@@ -68,7 +68,7 @@ public class UserHelper : MonoBehaviour
         helpList.Remove(byeBtn);
         if (helpList.Count == 0)
         {
-            PlayerPrefs.SetInt("FirstUse", 6);
+            PlayerPrefs.SetInt("FirstUse", totalSteps);
             showHelper = false;
         }
         else
@@ -123,7 +123,7 @@ public class UserHelper : MonoBehaviour
 		helpList = new List<UserHelperBtn>();
 		if (byeBtn != null)
 			helpList.Add(byeBtn);
-		PlayerPrefs.SetInt("FirstUse", 6);
+		PlayerPrefs.SetInt("FirstUse", totalSteps);
 		showHelper = false;
 	}
 }
